@@ -225,6 +225,9 @@ namespace WELRINIX
 
         public static List<SNFramework.Net.SNFramework.DomainServices.InputModels.SearchItemInputModel> Searching(String text_user_entered)
         {
+            // An empty keyword leaves no query, so the search below fails and finds nothing,
+            // instead of repeating the previous search.
+            query = null;
             try
             {
                 if ((text_user_entered == null) || (text_user_entered == ""))

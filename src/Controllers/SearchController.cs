@@ -47,7 +47,8 @@ namespace WELRINIX.Controllers
             }
             catch
             {
-                // Any failure, including an empty keyword search, surfaces as 404.
+                // Any failure surfaces as 404. An empty keyword is no failure: Searching
+                // answers an empty list, so the grid gets no rows.
                 throw new HttpException(404, "Error");
             }
         }
