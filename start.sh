@@ -38,8 +38,6 @@ http {
 }
 EOF
 
-# The mail settings' pickup folder is relative to the site's folder.
-cd "$SITE"
 trap 'kill $(jobs -p) 2>/dev/null' EXIT
 fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:"$FCGI_PORT" &
 nginx -c "$RUN/nginx.conf" -g 'daemon off;' &

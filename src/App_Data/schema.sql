@@ -26,3 +26,17 @@ CREATE TABLE MACAccessPointLocations (
     CoordZ FLOAT NOT NULL,
     NameLocation NVARCHAR(200) NOT NULL
 );
+
+-- Accounts. The user name is the e-mail address the account registered with; Password is
+-- Cryptography.MD5 of the password.
+CREATE TABLE Accounts (
+    AccountID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Username NVARCHAR(100) NOT NULL UNIQUE,
+    Password NVARCHAR(32) NOT NULL,
+    Email NVARCHAR(100) NOT NULL,
+    FirstName NVARCHAR(50),
+    LastName NVARCHAR(50),
+    BirthDate DATETIME,
+    EmailVerified BIT NOT NULL DEFAULT 0,
+    Role NVARCHAR(20) NOT NULL DEFAULT 'Member'
+);

@@ -61,11 +61,11 @@ namespace WELRINIX.Controllers
                 }
                 if (savepassword == "on")
                 {
-                    FormsAuthentication.SetAuthCookie(User.Identity.Name, true);
+                    FormsAuthentication.SetAuthCookie(username, true);
                 }
                 else
                 {
-                    FormsAuthentication.SetAuthCookie(User.Identity.Name, false);
+                    FormsAuthentication.SetAuthCookie(username, false);
                 }
                 return Content("OK");
             }

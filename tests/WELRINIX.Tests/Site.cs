@@ -8,6 +8,9 @@ using System.Web.Routing;
 using System.Web.Script.Serialization;
 using Moq;
 using SNFramework.Net.SNFramework.Core;
+using SNFramework.Net.SNFramework.Core.ConcreteServices;
+using SNFramework.Net.SNFramework.DomainServices;
+using SNFramework.Net.SNFramework.RepositoryServices.ConcreteServices;
 using SNFramework.Net.SNFramework.RepositoryServices.DBContext;
 using Xunit;
 
@@ -52,6 +55,16 @@ namespace WELRINIX.Tests
             var controller = (T)new Factory().Create(context, typeof(T));
             controller.ControllerContext = new ControllerContext(context, controller);
             return controller;
+        }
+
+        /// <summary>
+        /// A verified account whose password is "secret".
+        /// </summary>
+        public static Account Member(string email, string role = "Member")
+        {
+            var account = new Account { Username = email, Email = email, Password = Cryptography.MD5("secret"), FirstName = "F" + email, LastName = "L" + email, BirthDate = new DateTime(1990, 1, 2), EmailVerified = true, Role = role };
+            new AccountRepository().SaveAccount(account);
+            return account;
         }
 
         public static Dictionary<string, object> Json(ActionResult result)

@@ -1,7 +1,11 @@
 using System;
+using System.Configuration;
+using System.IO;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Reflection;
 using System.Threading;
+using System.Web;
 using log4net;
 using SNFramework.Net.SNFramework.Services.ConcreteServices;
 
@@ -13,10 +17,11 @@ namespace SNFramework.Net.SNFramework.ScheduleServices
 
         /// <summary>
         /// Starts a background thread that sends the queued messages through SmtpClient, as the
-        /// mail settings of the configuration say (from, delivery method, pickup folder).
+        /// mail settings of the configuration say; a relative pickup folder is in the site's folder.
         /// </summary>
         public static void StartServiceSendEmail()
         {
+            var settings = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
             var thread = new Thread(() =>
             {
                 while (true)
@@ -28,6 +33,12 @@ namespace SNFramework.Net.SNFramework.ScheduleServices
                         {
                             using (var client = new SmtpClient())
                             {
+                                // Mono's SmtpClient does not read the delivery method itself.
+                                if (settings.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                                {
+                                    client.DeliveryMethod = settings.DeliveryMethod;
+                                    client.PickupDirectoryLocation = Path.Combine(HttpRuntime.AppDomainAppPath, settings.SpecifiedPickupDirectory.PickupDirectoryLocation);
+                                }
                                 client.Send(message);
                             }
                         }
