@@ -11,21 +11,41 @@ CREATE TABLE SystemLocations (
     NameLocation NVARCHAR(200) NOT NULL
 );
 
+-- The places that members saved for their entries.
 CREATE TABLE UserLocations (
     LocationID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AccountID INT NOT NULL,
+    CoordX FLOAT NOT NULL,
+    CoordY FLOAT NOT NULL,
+    CoordZ FLOAT NOT NULL,
+    NameLocation NVARCHAR(200),
+    Description NVARCHAR(500),
+    TypeLocationID INT,
+    CreateDate DATETIME,
+    Hidden BIT NOT NULL DEFAULT 0
+);
+
+CREATE TABLE MACAccessPointLocations (
+    LocationID INTEGER PRIMARY KEY AUTOINCREMENT,
+    MACAddress NVARCHAR(17) NOT NULL UNIQUE,
     CoordX FLOAT NOT NULL,
     CoordY FLOAT NOT NULL,
     CoordZ FLOAT NOT NULL,
     NameLocation NVARCHAR(200) NOT NULL
 );
 
-CREATE TABLE MACAccessPointLocations (
-    LocationID INTEGER PRIMARY KEY AUTOINCREMENT,
-    CoordX FLOAT NOT NULL,
-    CoordY FLOAT NOT NULL,
-    CoordZ FLOAT NOT NULL,
-    NameLocation NVARCHAR(200) NOT NULL
+CREATE VIEW AllLocations AS
+    SELECT 1 AS ServiceLocationTypeID, LocationID, CoordX, CoordY, CoordZ FROM SystemLocations
+    UNION ALL SELECT 2, LocationID, CoordX, CoordY, CoordZ FROM UserLocations
+    UNION ALL SELECT 3, LocationID, CoordX, CoordY, CoordZ FROM MACAccessPointLocations;
+
+CREATE TABLE TypeLocations (
+    TypeLocationID INTEGER PRIMARY KEY AUTOINCREMENT,
+    NameTypeLocation NVARCHAR(100) NOT NULL
 );
+
+INSERT INTO TypeLocations (NameTypeLocation) VALUES
+    ('Home'), ('Work'), ('School'), ('Restaurant'), ('Cafe'), ('Shop'), ('Park'), ('Hotel'), ('Other');
 
 -- Accounts. The user name is the e-mail address the account registered with; Password is
 -- Cryptography.MD5 of the password.
@@ -39,4 +59,31 @@ CREATE TABLE Accounts (
     BirthDate DATETIME,
     EmailVerified BIT NOT NULL DEFAULT 0,
     Role NVARCHAR(20) NOT NULL DEFAULT 'Member'
+);
+
+-- Friendship is a pair of accounts, stored once; FriendPairs has it both ways.
+CREATE TABLE Friends (
+    AccountID INT NOT NULL,
+    FriendAccountID INT NOT NULL,
+    PRIMARY KEY (AccountID, FriendAccountID)
+);
+
+CREATE VIEW FriendPairs AS
+    SELECT AccountID, FriendAccountID FROM Friends
+    UNION SELECT FriendAccountID, AccountID FROM Friends;
+
+-- Notes, albums, videos and links: one table, one id space. EntryType is the name of a
+-- MediaParameterTypes: Note, PHOTO, VIDEO or AUDIO (albums), Video, Link. The place is
+-- LocationID in the table that ServiceLocationTypeID names (see AllLocations).
+CREATE TABLE Entries (
+    EntryID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AccountID INT NOT NULL,
+    EntryType NVARCHAR(10) NOT NULL,
+    Title NVARCHAR(200),
+    Content NTEXT,
+    Url NVARCHAR(500),
+    CreateDate DATETIME NOT NULL,
+    Views INT NOT NULL DEFAULT 0,
+    LocationID INT,
+    ServiceLocationTypeID INT
 );

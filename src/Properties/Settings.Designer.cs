@@ -90,5 +90,13 @@ namespace WELRINIX.Properties
         {
             get { return ((string)(this["FolderUploadAudio"])); }
         }
+
+        // The MAC address that the Wi-Fi adapter stand-in answers for the current access point.
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("00:16:B6:2A:7C:01")]
+        public string CurrentAccessPointMAC
+        {
+            get { return ((string)(this["CurrentAccessPointMAC"])); }
+        }
     }
 }

@@ -15,8 +15,8 @@ namespace WELRINIX.Tests
         {
             string folder = Site.NewDatabase();
             DBHelper.Execute("INSERT INTO SystemLocations (CoordX, CoordY, CoordZ, NameLocation) VALUES (10.5, 106.7, 0, 'Ben Thanh Market'), (1, 2, 3, 'Zoo')");
-            DBHelper.Execute("INSERT INTO UserLocations (CoordX, CoordY, CoordZ, NameLocation) VALUES (10.8, 106.6, 0, 'Market near home')");
-            DBHelper.Execute("INSERT INTO MACAccessPointLocations (CoordX, CoordY, CoordZ, NameLocation) VALUES (10.9, 106.1, 0, 'Office market hall')");
+            DBHelper.Execute("INSERT INTO UserLocations (AccountID, CoordX, CoordY, CoordZ, NameLocation) VALUES (1, 10.8, 106.6, 0, 'Market near home')");
+            DBHelper.Execute("INSERT INTO MACAccessPointLocations (MACAddress, CoordX, CoordY, CoordZ, NameLocation) VALUES ('00:00:00:00:00:09', 10.9, 106.1, 0, 'Office market hall')");
             MvcApplication.ServerMapPath = Path.Combine(folder, "index");
             MvcApplication.build_lucene_index(null);
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Security.Principal;
 using System.Web;
@@ -67,10 +66,13 @@ namespace WELRINIX.Tests
             return account;
         }
 
-        public static Dictionary<string, object> Json(ActionResult result)
+        /// <summary>
+        /// The JSON that the result answers, read back: objects as dictionaries, arrays as object[].
+        /// </summary>
+        public static dynamic Json(ActionResult result)
         {
             var serializer = new JavaScriptSerializer();
-            return serializer.Deserialize<Dictionary<string, object>>(serializer.Serialize(((JsonResult)result).Data));
+            return serializer.DeserializeObject(serializer.Serialize(((JsonResult)result).Data));
         }
 
         public static string Text(ActionResult result)
