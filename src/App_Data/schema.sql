@@ -87,3 +87,41 @@ CREATE TABLE Entries (
     LocationID INT,
     ServiceLocationTypeID INT
 );
+
+-- The files uploaded for an album.
+CREATE TABLE MediaFiles (
+    MediaFileID INTEGER PRIMARY KEY AUTOINCREMENT,
+    EntryID INT NOT NULL,
+    FileName NVARCHAR(200) NOT NULL
+);
+
+-- Every number that getFileNameGenerate gave; AUTOINCREMENT never gives one again.
+CREATE TABLE GeneratedFileNames (
+    FileNameID INTEGER PRIMARY KEY AUTOINCREMENT
+);
+
+CREATE TABLE Comments (
+    CommentID INTEGER PRIMARY KEY AUTOINCREMENT,
+    EntryID INT NOT NULL,
+    AccountID INT NOT NULL,
+    FullName NVARCHAR(101),
+    Body NVARCHAR(240) NOT NULL,
+    CreateDate DATETIME NOT NULL
+);
+
+-- One like per account and entry.
+CREATE TABLE Likes (
+    EntryID INT NOT NULL,
+    AccountID INT NOT NULL,
+    PRIMARY KEY (EntryID, AccountID)
+);
+
+-- AlertType: Like or Comment.
+CREATE TABLE Notifications (
+    NotificationID INTEGER PRIMARY KEY AUTOINCREMENT,
+    AccountID INT NOT NULL,
+    AlertType NVARCHAR(20) NOT NULL,
+    Message NVARCHAR(500) NOT NULL,
+    CreateDate DATETIME NOT NULL,
+    IsRead BIT NOT NULL DEFAULT 0
+);
