@@ -125,3 +125,27 @@ CREATE TABLE Notifications (
     CreateDate DATETIME NOT NULL,
     IsRead BIT NOT NULL DEFAULT 0
 );
+
+-- A member's profile: ProfileID is the account's id. An account without a row has an empty
+-- profile.
+CREATE TABLE Profiles (
+    ProfileID INTEGER PRIMARY KEY,
+    Avatar NVARCHAR(200),
+    StatusMarried BIT NOT NULL DEFAULT 0,
+    MyPlace NVARCHAR(200),
+    Hobby NVARCHAR(200),
+    IMYH NVARCHAR(100),
+    IMSKYPE NVARCHAR(100),
+    IMMSN NVARCHAR(100),
+    CurrentJob NVARCHAR(200),
+    Diploma NVARCHAR(200)
+);
+
+-- Who may see profile attribute AttributeID (1 to 12, as PublicProfile numbers them):
+-- Level 0 everyone, 1 friends, 2 only the owner. An attribute without a flag shows to everyone.
+CREATE TABLE PrivacyFlags (
+    ProfileID INT NOT NULL,
+    AttributeID INT NOT NULL,
+    Level INT NOT NULL,
+    PRIMARY KEY (ProfileID, AttributeID)
+);
