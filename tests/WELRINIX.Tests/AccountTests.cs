@@ -121,5 +121,19 @@ namespace WELRINIX.Tests
                 Assert.Equal(user == "bob@example.com", context.Result is RedirectResult);
             }
         }
+
+        [Fact]
+        public void RequiresSSLSendsRemotePlainRequestsToHttps()
+        {
+            foreach (bool local in new[] { true, false })
+            {
+                var http = new Mock<HttpContextBase>();
+                http.Setup(h => h.Request.IsLocal).Returns(local);
+                http.Setup(h => h.Request.Url).Returns(new Uri("http://welrinix.test:8080/Account/Login?x=1"));
+                var context = new ActionExecutingContext { HttpContext = http.Object };
+                new RequiresSSLAttribute().OnActionExecuting(context);
+                Assert.Equal(local ? null : "https://welrinix.test/Account/Login?x=1", (context.Result as RedirectResult)?.Url);
+            }
+        }
     }
 }
