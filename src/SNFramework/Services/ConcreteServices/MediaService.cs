@@ -61,9 +61,10 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
             return Album(One(idAlbum));
         }
 
+        // The album answers its files too.
         public MediaInputModel getListMediaInAlbum(int idAlbum)
         {
-            return Album(One(idAlbum));
+            return getAlbum(idAlbum);
         }
 
         private static MediaInputModel Album(DataRow row)
