@@ -23,7 +23,7 @@ namespace Lucene.Net.Documents
     public class Field
     {
         public enum Store { YES, NO }
-        public enum Index { NO, ANALYZED, NOT_ANALYZED }
+        public enum Index { NOT_ANALYZED }
 
         internal readonly L.Documents.Field Inner;
 
@@ -33,13 +33,10 @@ namespace Lucene.Net.Documents
             Inner = new L.Documents.TextField(name, reader);
         }
 
+        // NOT_ANALYZED: the value is one term.
         public Field(string name, string value, Store store, Index index)
         {
-            var stored = store == Store.YES ? L.Documents.Field.Store.YES : L.Documents.Field.Store.NO;
-            if (index == Index.NOT_ANALYZED)
-                Inner = new L.Documents.StringField(name, value, stored);
-            else
-                Inner = new L.Documents.TextField(name, value, stored);
+            Inner = new L.Documents.StringField(name, value, store == Store.YES ? L.Documents.Field.Store.YES : L.Documents.Field.Store.NO);
         }
     }
 

@@ -39,7 +39,7 @@ namespace System.Data.SqlClient
         }
     }
 
-    public class SqlCommand : IDisposable
+    public class SqlCommand
     {
         internal readonly SqliteCommand Inner;
 
@@ -59,11 +59,6 @@ namespace System.Data.SqlClient
         public object ExecuteScalar()
         {
             return Inner.ExecuteScalar();
-        }
-
-        public void Dispose()
-        {
-            Inner.Dispose();
         }
     }
 
