@@ -67,6 +67,8 @@ namespace WELRINIX.Tests
             var album = Site.Json(ann.LoadAlbumDefault("PHOTO"));
             Assert.Equal("Beach", album["Title"]);
             Assert.Equal(new object[] { first, second }, Site.Json(ann.GetListMediaInAlbum((int)album["IDAlbum"]))["ListMedia"]);
+            Assert.Equal("OK", Site.Text(ann.EditAlbum(new MediaInputModel { IDAlbum = (int)album["IDAlbum"], MediaType = "PHOTO", Title = "Sea", ListMedia = new[] { "", "" }.ToList() })));
+            Assert.Equal(new object[] { first, second }, Site.Json(ann.GetListMediaInAlbum((int)album["IDAlbum"]))["ListMedia"]);
             Assert.Equal(1, Site.Json(ann.GetListAlbumByUser(null, null, 1, 10, null, "AUDIO"))["records"]);
         }
 
@@ -93,14 +95,14 @@ namespace WELRINIX.Tests
             Task.Run(() =>
             {
                 var context = server.GetContext();
-                byte[] page = Encoding.UTF8.GetBytes("<html><head><title>Pho</title><meta name=\"description\" content=\"Noodles &amp; more\"></head></html>");
+                byte[] page = Encoding.UTF8.GetBytes("<html><head><title>Pho</title><meta name=\"description\" content=\"Saigon's noodles &amp; more\"></head></html>");
                 context.Response.OutputStream.Write(page, 0, page.Length);
                 context.Response.Close();
             });
             Assert.Equal("OK", Site.Text(ann.CreateLink(new LinkInputModel { Title = "Pho", ExtUrlLink = url })));
             server.Stop();
             var link = Site.Json(ann.LoadLinkDefault());
-            Assert.Equal("Noodles & more", link["DescriptionLink"]);
+            Assert.Equal("Saigon's noodles & more", link["DescriptionLink"]);
             Assert.Equal(url, Site.Json(ann.GetContentLink((int)link["IDLink"]))["ExtUrlLink"]);
         }
 

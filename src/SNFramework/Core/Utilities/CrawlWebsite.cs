@@ -36,9 +36,9 @@ namespace SNFramework.Net.SNFramework.Core.Utilities
             {
                 return texts;
             }
-            var description = Regex.Match(html, "<meta\\s+name=[\"']description[\"']\\s+content=[\"']([^\"']*)[\"']", RegexOptions.IgnoreCase);
+            var description = Regex.Match(html, "<meta\\s+name=[\"']description[\"']\\s+content=([\"'])(.*?)\\1", RegexOptions.IgnoreCase);
             if (description.Success)
-                texts.Add(WebUtility.HtmlDecode(description.Groups[1].Value.Trim()));
+                texts.Add(WebUtility.HtmlDecode(description.Groups[2].Value.Trim()));
             var title = Regex.Match(html, "<title[^>]*>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             if (title.Success)
                 texts.Add(WebUtility.HtmlDecode(title.Groups[1].Value.Trim()));

@@ -33,7 +33,7 @@ namespace SNFramework.Net.SNFramework.Services.ConcreteServices
         public void SaveAlbumMedia(MediaInputModel inputModel)
         {
             Update(inputModel.IDAlbum, inputModel, inputModel.Description, null);
-            if (inputModel.ListMedia != null)
+            if (inputModel.ListMedia != null && inputModel.ListMedia.Any(f => !string.IsNullOrEmpty(f)))
             {
                 DBHelper.Execute("DELETE FROM MediaFiles WHERE EntryID = @p0", inputModel.IDAlbum);
                 SaveFiles(inputModel.IDAlbum, inputModel.ListMedia);
