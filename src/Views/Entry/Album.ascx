@@ -11,3 +11,7 @@
   <input type="submit" value="Create" />
   Album id <input type="text" name="IDAlbum" /> <input type="submit" formaction="/Entry/EditAlbum" value="Save changes" />
 </form>
+<form method="post" action="/Entry/GetListMediaInAlbum">
+  <p>Album id <input type="text" name="idAlbum" value="<%: Request.QueryString["id"] %>" /> <input type="submit" value="Files" /></p>
+</form>
+<% Html.RenderPartial("Entries", "Album", new ViewDataDictionary { { "MediaType", Model } }); %>

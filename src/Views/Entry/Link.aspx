@@ -11,5 +11,6 @@
     <input type="submit" value="Create" />
     Link id <input type="text" name="IDLink" /> <input type="submit" formaction="/Entry/EditLink" value="Save changes" />
   </form>
+  <% Html.RenderPartial("Entries", "Link"); %>
 </body>
 </html>

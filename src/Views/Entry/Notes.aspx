@@ -11,5 +11,6 @@
     <input type="submit" value="Create" />
     Note id <input type="text" name="IDNote" /> <input type="submit" formaction="/Entry/EditNote" value="Save changes" />
   </form>
+  <% Html.RenderPartial("Entries", "Note"); %>
 </body>
 </html>

@@ -12,5 +12,6 @@
     <input type="submit" value="Create" />
     Video id <input type="text" name="IDVideo" /> <input type="submit" formaction="/Entry/EditVideo" value="Save changes" />
   </form>
+  <% Html.RenderPartial("Entries", "Video"); %>
 </body>
 </html>
