@@ -84,12 +84,12 @@ namespace WELRINIX.Controllers
         }
         public string GeneratePassword()
         {
-            byte[] bytes = new byte[4];
+            byte[] bytes = new byte[8];
             using (System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider())
             {
                 rng.GetBytes(bytes);
             }
-            int current = 10000 + (int)(BitConverter.ToUInt32(bytes, 0) % 190000);
+            ulong current = BitConverter.ToUInt64(bytes, 0);
             return current.ToString();
         }
         //ForgetPassword Function
@@ -100,17 +100,46 @@ namespace WELRINIX.Controllers
             {
                 SNFramework.Net.SNFramework.DomainServices.Account account = new Account();
                 account = accountRepository.GetAccountByEmail(email);
+                if (account == null)
+                {
+                    return Content("No account has this email!");
+                }
                 string newpassword = GeneratePassword().ToLower();
                 string encrypted = Cryptography.MD5(newpassword);
-                account.Password = encrypted;
-                accountRepository.SaveAccount(account);
+                // The new password takes effect only when the mailed link is opened, and only
+                // while the password it replaces is still the account's.
+                string link = "http://" + SNFramework.Net.SNFramework.Core.Configuration.DOMAIN_NAME + "/Account/ResetPassword/" +
+                    Cryptography.Encrypt(account.Username + "\n" + account.Password + "\n" + encrypted, SNFramework.Net.SNFramework.Core.Configuration.KEYENCRYPT);
                 new SNFramework.Net.SNFramework.Services.ConcreteServices.EmailService().SendIndividualEmailsPerRecipient(new string[] { email }, "Recovery password",
-                    "You must change password when you recieve new password. Your new password: " + newpassword);
+                    "You must change password when you recieve new password. Open this link to set it: " + link + " Your new password: " + newpassword);
                 return Content("OK");
             }
             catch (Exception ex)
             {
                 return Content(ex.Message);
+            }
+        }
+        //Reset URL, mailed by ForgetPassword
+        public ActionResult ResetPassword(string id)
+        {
+            try
+            {
+                string[] reset = Cryptography.Decrypt(id, SNFramework.Net.SNFramework.Core.Configuration.KEYENCRYPT).Split('\n');
+                SNFramework.Net.SNFramework.DomainServices.Account account = accountRepository.GetAccountByUsername(reset[0]);
+                if (account.Password != reset[1])
+                {
+                    ViewData["Message"] = "This link is no longer valid!";
+                    return View("Error");
+                }
+                account.Password = reset[2];
+                accountRepository.SaveAccount(account);
+                ViewData["Message"] = "Your new password is set!";
+                return View("Error");
+            }
+            catch (Exception ex)
+            {
+                ViewData["Message"] = ex.Message;
+                return View("Error");
             }
         }
         //Register

@@ -78,10 +78,17 @@ namespace WELRINIX.Tests
         {
             Site.Member("bob@example.com");
             var account = Site.Controller<AccountController>(null);
+            Assert.Equal("No account has this email!", Site.Text(account.ForgetPassword("nobody@example.com")));
             Assert.Equal("OK", Site.Text(account.ForgetPassword("bob@example.com")));
-            string password = Mailed("bob@example.com").Split(' ').Last();
+            string[] mail = Mailed("bob@example.com").Split(' ');
+            string password = mail.Last(), link = mail.Single(w => w.Contains("/Account/ResetPassword/"));
+            Assert.True(password.Length >= 12);
+            // Nothing changes until the mailed link is opened.
+            Assert.Equal("OK", Site.Text(account.LoginValidate("bob@example.com", "secret", null)));
+            Assert.Equal("Your new password is set!", ((ViewResult)account.ResetPassword(link.Split('/').Last())).ViewData["Message"]);
             Assert.StartsWith("Login fail", Site.Text(account.LoginValidate("bob@example.com", "secret", null)));
             Assert.Equal("OK", Site.Text(account.LoginValidate("bob@example.com", password, null)));
+            Assert.Equal("This link is no longer valid!", ((ViewResult)account.ResetPassword(link.Split('/').Last())).ViewData["Message"]);
         }
 
         [Fact]
