@@ -124,6 +124,8 @@ namespace WELRINIX.Controllers
             {
                 Account acc = new Account();
                 acc = accountRepository.GetAccountByUsername(User.Identity.Name);
+                if (noteService.getUserPostID(noteModel.IDNote) != acc.AccountID)
+                    return Content("You can edit only your own entries!");
 
 
                 LocationInputModel locationInput = new LocationInputModel();
@@ -377,6 +379,8 @@ namespace WELRINIX.Controllers
             {
                 Account acc = new Account();
                 acc = accountRepository.GetAccountByUsername(User.Identity.Name);
+                if (mediaService.getUserPostID(inputModel.IDAlbum) != acc.AccountID)
+                    return Content("You can edit only your own entries!");
 
                 LocationInputModel locationInput = new LocationInputModel();
                 locationInput.AccountID = acc.AccountID;
@@ -527,7 +531,7 @@ namespace WELRINIX.Controllers
             try
             {
                 Account user = new Account();
-                user = accountRepository.GetAccountByUsername(User.Identity.Name);
+                user = accountRepository.GetAccountByID(mediaService.getUserPostID(idAlbum));
                 MediaInputModel albumModel = new MediaInputModel();
 
                 albumModel = mediaService.getListMediaInAlbum(idAlbum);
@@ -593,6 +597,8 @@ namespace WELRINIX.Controllers
             {
                 Account acc = new Account();
                 acc = accountRepository.GetAccountByUsername(User.Identity.Name);
+                if (videoService.getUserPostID(inputModel.IDVideo) != acc.AccountID)
+                    return Content("You can edit only your own entries!");
 
                 LocationInputModel locationInput = new LocationInputModel();
                 locationInput.AccountID = acc.AccountID;
@@ -780,6 +786,8 @@ namespace WELRINIX.Controllers
 
                 Account acc = new Account();
                 acc = accountRepository.GetAccountByUsername(User.Identity.Name);
+                if (linkService.getUserPostID(inputModel.IDLink) != acc.AccountID)
+                    return Content("You can edit only your own entries!");
 
                 LocationInputModel locationInput = new LocationInputModel();
                 locationInput.AccountID = acc.AccountID;

@@ -43,6 +43,8 @@ namespace WELRINIX.Tests
             Assert.Equal("River bank", DBHelper.Scalar("SELECT NameLocation FROM UserLocations WHERE LocationID = @p0", (int)newest["IDLocation"]));
 
             Assert.Equal("OK", Site.Text(ann.EditNote(new NoteInputModel { IDNote = 1, Title = "Older", Content = "c" })));
+            var bob = Site.Controller<EntryController>("bob@example.com");
+            Assert.Equal("You can edit only your own entries!", Site.Text(bob.EditNote(new NoteInputModel { IDNote = 1, Title = "Bob's", Content = "d" })));
             Assert.Equal("c", Site.Json(ann.GetContentNote(1))["Content"]);
             var list = Site.Json(ann.GetListNoteByUser(null, null, 1, 10, null));
             Assert.Equal(2, list["records"]);
@@ -69,6 +71,7 @@ namespace WELRINIX.Tests
             Assert.Equal(new object[] { first, second }, Site.Json(ann.GetListMediaInAlbum((int)album["IDAlbum"]))["ListMedia"]);
             Assert.Equal("OK", Site.Text(ann.EditAlbum(new MediaInputModel { IDAlbum = (int)album["IDAlbum"], MediaType = "PHOTO", Title = "Sea", ListMedia = new[] { "", "" }.ToList() })));
             Assert.Equal(new object[] { first, second }, Site.Json(ann.GetListMediaInAlbum((int)album["IDAlbum"]))["ListMedia"]);
+            Assert.Equal("Lann@example.com Fann@example.com", Site.Json(Site.Controller<EntryController>("bob@example.com").GetListMediaInAlbum((int)album["IDAlbum"]))["UserPost"]);
             Assert.Equal(1, Site.Json(ann.GetListAlbumByUser(null, null, 1, 10, null, "AUDIO"))["records"]);
         }
 
@@ -82,12 +85,32 @@ namespace WELRINIX.Tests
             Assert.Equal("Clip 2", Cell(Site.Json(ann.GetListVideoByUser(null, null, 1, 10, null)), 0, 2));
         }
 
-        [Fact]
-        public void LinkKeepsTheDescriptionOfItsPage()
+        // Pages of a public host, read from files instead of the network.
+        private class PublicPages : IWebRequestCreate
         {
+            public static string Folder;
+
+            public WebRequest Create(Uri uri)
+            {
+                return WebRequest.Create(new Uri(Path.Combine(Folder, uri.AbsolutePath.TrimStart('/'))));
+            }
+        }
+
+        [Fact]
+        public void LinkKeepsTheDescriptionOfItsPageButReadsNoneOfThisMachine()
+        {
+            PublicPages.Folder = folder;
+            WebRequest.RegisterPrefix("http://pages.welrinix.test/", new PublicPages());
+            File.WriteAllText(Path.Combine(folder, "pho.html"), "<html><head><title>Pho</title><meta name=\"description\" content=\"Saigon's noodles &amp; more\"></head></html>");
+            string url = "http://pages.welrinix.test/pho.html";
+            Assert.Equal("OK", Site.Text(ann.CreateLink(new LinkInputModel { Title = "Pho", ExtUrlLink = url })));
+            var link = Site.Json(ann.LoadLinkDefault());
+            Assert.Equal("Saigon's noodles & more", link["DescriptionLink"]);
+            Assert.Equal(url, Site.Json(ann.GetContentLink((int)link["IDLink"]))["ExtUrlLink"]);
+
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
             free.Stop();
             var server = new HttpListener();
             server.Prefixes.Add(url);
@@ -95,15 +118,13 @@ namespace WELRINIX.Tests
             Task.Run(() =>
             {
                 var context = server.GetContext();
-                byte[] page = Encoding.UTF8.GetBytes("<html><head><title>Pho</title><meta name=\"description\" content=\"Saigon's noodles &amp; more\"></head></html>");
+                byte[] page = Encoding.UTF8.GetBytes("<html><head><title>Internal</title></head></html>");
                 context.Response.OutputStream.Write(page, 0, page.Length);
                 context.Response.Close();
             });
-            Assert.Equal("OK", Site.Text(ann.CreateLink(new LinkInputModel { Title = "Pho", ExtUrlLink = url })));
+            Assert.Equal("OK", Site.Text(ann.EditLink(new LinkInputModel { IDLink = (int)link["IDLink"], Title = "Pho", ExtUrlLink = url })));
             server.Stop();
-            var link = Site.Json(ann.LoadLinkDefault());
-            Assert.Equal("Saigon's noodles & more", link["DescriptionLink"]);
-            Assert.Equal(url, Site.Json(ann.GetContentLink((int)link["IDLink"]))["ExtUrlLink"]);
+            Assert.Equal("Could not found content!!", Site.Json(ann.LoadLinkDefault())["DescriptionLink"]);
         }
 
         [Fact]
