@@ -72,7 +72,7 @@ namespace WELRINIX.Controllers
                 {
                     profile.LastName = accFriend.LastName;
                 }
-                if (privacyService.ShouldShow(3, accountFriend, currentAccount, lstFlags))
+                if (privacyService.ShouldShow(3, accountFriend, currentAccount, lstFlags) && accFriend.BirthDate.HasValue)
                 {
                     profile.Birthday = accFriend.BirthDate.Value.ToShortDateString();
                 }
@@ -82,7 +82,7 @@ namespace WELRINIX.Controllers
                 }
                 if (privacyService.ShouldShow(4, accountFriend, currentAccount, lstFlags))
                 {
-                    if (myProfile.StatusMarried.Value)
+                    if (myProfile.StatusMarried == true)
                         profile.StatusMarried = "Married";
                 }
                 if (privacyService.ShouldShow(5, accountFriend, currentAccount, lstFlags))
@@ -178,7 +178,7 @@ namespace WELRINIX.Controllers
 
         public ActionResult PublicLogo(int idMember)
         {
-            var mem = accountRepository.GetAccountByUsername(User.Identity.Name);
+            var mem = accountRepository.GetAccountByID(idMember);
             ViewData["Name"] = mem.LastName;
             return View();
         }

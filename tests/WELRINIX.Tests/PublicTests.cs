@@ -41,6 +41,8 @@ namespace WELRINIX.Tests
             Assert.False(stranger.isFriend);
             Assert.Equal(new[] { null, null, "BSc", "Chess" }, new[] { stranger.MyPlace, stranger.CurrentJob, stranger.Diploma, stranger.Hobby });
             Assert.Equal("Engineer", Profile("ann@example.com").CurrentJob);
+            DBHelper.Execute("UPDATE Accounts SET BirthDate = NULL WHERE AccountID = @p0", ann);
+            Assert.Equal("Fann@example.com", Profile("eve@example.com").FirstName);
             Assert.Null(((AttributeItemOfProfile)((ViewResult)Site.Controller<PublicController>("bob@example.com").PublicProfile(999)).Model).FirstName);
         }
 
