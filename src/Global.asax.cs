@@ -126,12 +126,14 @@ namespace WELRINIX
             // writer is closed.
             lock (my_lock)
             {
+                IndexWriter oIndexWriter = null;
+                SqlConnection objConn = null;
                 try
                 {
                     // Passing true creates a new index at ServerMapPath and replaces whatever
                     // index was there before.
-                    IndexWriter oIndexWriter = new IndexWriter(ServerMapPath, analyzer, true);
-                    SqlConnection objConn = new SqlConnection(Properties.Settings.Default.DBSNLConnectionString);
+                    oIndexWriter = new IndexWriter(ServerMapPath, analyzer, true);
+                    objConn = new SqlConnection(Properties.Settings.Default.DBSNLConnectionString);
                     objConn.Open();
                     String strQuery = "";
 
@@ -195,12 +197,18 @@ namespace WELRINIX
 
                     // Merges the index segments into one before the writer is closed.
                     oIndexWriter.Optimize();
-                    objConn.Close();
-                    oIndexWriter.Close();
                 }
                 catch (Exception e)
                 {
                     log.Fatal("exception building Lucene index: " + e.Message);
+                }
+                finally
+                {
+                    // Closed on failure too, so the index's write lock is released.
+                    if (objConn != null)
+                        objConn.Close();
+                    if (oIndexWriter != null)
+                        oIndexWriter.Close();
                 }
             }
         }
@@ -225,15 +233,17 @@ namespace WELRINIX
 
         public static List<SNFramework.Net.SNFramework.DomainServices.InputModels.SearchItemInputModel> Searching(String text_user_entered)
         {
-            // An empty keyword leaves no query, so the search below fails and finds nothing,
-            // instead of repeating the previous search.
-            query = null;
+            // Each search has a query of its own, and the shared parser is used under the lock, so
+            // searches at the same time don't take each other's query. An empty or unparsable
+            // keyword leaves no query, so the search below fails and finds nothing.
+            Query query = null;
             try
             {
                 if ((text_user_entered == null) || (text_user_entered == ""))
                     throw new System.Exception("You forgot to enter something to search for...");
 
-                query = parser.Parse(text_user_entered);
+                lock (my_lock)
+                    query = parser.Parse(text_user_entered);
             }
             catch (Exception e)
             {
