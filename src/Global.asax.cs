@@ -42,7 +42,6 @@ namespace WELRINIX
         /// way as the indexed names.
         /// </summary>
         public static QueryParser parser = new QueryParser("text", analyzer);
-        public static Query query = null;
         public static void RegisterRoutes(RouteCollection routes)
         {
             // Requests for .axd handlers and .upload files bypass routing.
