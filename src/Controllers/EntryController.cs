@@ -238,7 +238,7 @@ namespace WELRINIX.Controllers
                     page = page,
                     records = totalRecords,
                     rows =
-                    ((IEnumerable<dynamic>)result).Cast<AlbumFileInputModel>().Select(ab => new
+                    result.Select(ab => new
                     {
                         i = ab.AlbumFileID,
                         cell = new string[] { ab.AlbumFileID.ToString(), ab.urlShowOnGrid, ab.Title, ab.CreateDate }
@@ -445,7 +445,7 @@ namespace WELRINIX.Controllers
                     page = page,
                     records = totalRecords,
                     rows =
-                    ((IEnumerable<dynamic>)result).Cast<AlbumFileInputModel>().Select(ab => new
+                    result.Select(ab => new
                     {
                         i = ab.AlbumFileID,
                         cell = new string[] { ab.AlbumFileID.ToString(), ab.urlShowOnGrid, ab.Title, ab.CreateDate }
@@ -708,7 +708,7 @@ namespace WELRINIX.Controllers
                     page = page,
                     records = totalRecords,
                     rows =
-                    ((IEnumerable<dynamic>)result).Cast<AlbumFileInputModel>().Select(ab => new
+                    result.Select(ab => new
                     {
                         i = ab.AlbumFileID,
                         cell = new string[] { ab.AlbumFileID.ToString(), ab.urlShowOnGrid, ab.Title, ab.CreateDate }
@@ -897,7 +897,7 @@ namespace WELRINIX.Controllers
                     page = page,
                     records = totalRecords,
                     rows =
-                    ((IEnumerable<dynamic>)result).Cast<AlbumFileInputModel>().Select(ab => new
+                    result.Select(ab => new
                     {
                         i = ab.AlbumFileID,
                         cell = new string[] { ab.AlbumFileID.ToString(), ab.urlShowOnGrid, ab.Title, ab.CreateDate }
@@ -986,7 +986,7 @@ namespace WELRINIX.Controllers
                     page = page,
                     records = totalRecords,
                     rows =
-                    ((IEnumerable<dynamic>)result).Cast<CommentInputModel>().Select(cm => new
+                    result.Select(cm => new
                     {
                         i = cm.CommentID,
                         cell = new string[] { cm.CommentID.ToString(), cm.AccountCommentID.ToString(), cm.AlbumID.ToString(), cm.urlShowOnGrid, cm.CommentBody, cm.CreateDate }

@@ -48,7 +48,7 @@ namespace WELRINIX.Controllers
                 total = totalPages,
                 page,
                 records = totalRecords,
-                rows = (from notify in lstResultsForReturn.Cast<NotificationInputModel>()
+                rows = (from notify in lstResultsForReturn
                        select new
                        {
                            i = notify.NotificationID,

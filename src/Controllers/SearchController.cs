@@ -32,7 +32,7 @@ namespace WELRINIX.Controllers
 
                 // Grid row shape: id from CoordX, cells X, Y, Z, name. Duplicate CoordX values
                 // give duplicate row ids.
-                var revert = result.Cast<SearchItemInputModel>().Select(ss => new
+                var revert = result.Select(ss => new
                 {
                     i = ss.CoordX,
                     cell = new[] { ss.CoordX.ToString(), ss.CoordY.ToString(), ss.CoordZ.ToString(), ss.NameLocation }
