@@ -134,9 +134,7 @@ namespace WELRINIX
                     oIndexWriter = new IndexWriter(ServerMapPath, analyzer, true);
                     objConn = new SqlConnection(Properties.Settings.Default.DBSNLConnectionString);
                     objConn.Open();
-                    String strQuery = "";
-
-                    strQuery = "SELECT CoordX, CoordY , CoordZ ,NameLocation FROM SystemLocations";
+                    String strQuery = "SELECT CoordX, CoordY , CoordZ ,NameLocation FROM SystemLocations";
                     SqlDataAdapter mySqlDataAdapter = new SqlDataAdapter(strQuery, objConn);
                     DataSet myDataSet = new DataSet();
                     mySqlDataAdapter.Fill(myDataSet, "SystemLocations");
@@ -280,7 +278,7 @@ namespace WELRINIX
                     Double CoordX = Double.Parse(doc.Get("CoordX"));
                     Double CoordY = Double.Parse(doc.Get("CoordY"));
                     Double CoordZ = Double.Parse(doc.Get("CoordZ"));
-                    string NameLocation = doc.Get("raw_text").ToString();
+                    string NameLocation = doc.Get("raw_text");
                     oItem.CoordX = CoordX;
                     oItem.CoordY = CoordY;
                     oItem.CoordZ = CoordZ;

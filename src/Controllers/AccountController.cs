@@ -243,8 +243,7 @@ namespace WELRINIX.Controllers
         {
             SNFramework.Net.SNFramework.DomainServices.Account account = new Account();
             account = accountRepository.GetAccountByUsername(User.Identity.Name);
-            var model = account;
-            return View(model);  
+            return View(account);  
         }
     }
 }
